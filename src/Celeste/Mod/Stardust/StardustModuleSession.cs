@@ -1,0 +1,8 @@
+namespace Celeste.Mod.Stardust {
+    /// <summary>
+    /// No session state is used.
+    /// </summary>
+    public class StardustModuleSession : EverestModuleSession {
+		
+    }
+}

@@ -1,0 +1,7 @@
+namespace Celeste.Mod.Stardust {
+    /// <summary>
+    /// No settings are used.
+    /// </summary>
+    public class StardustModuleSettings : EverestModuleSettings {
+    }
+}

@@ -80,20 +80,23 @@ namespace Fentalio
         {
             // The null checks guard the public fields, which any caller may set to null;
             // SettingCtrl's constructor itself never leaves them null.
+            listViewFolder.Items.Clear();
             if (Setting.folderList != null)
             {
                 foreach (FolderListData item in Setting.folderList)
                 {
-                    listViewFolder.Items.Add(item);
+                    // 編集はコピーに行い、OK までは設定に反映しない
+                    listViewFolder.Items.Add(new FolderListData { path = item.path, subfolder = item.subfolder, nonfile = item.nonfile });
                 }
             }
             ListViewAutoFit(listViewFolder);
 
+            listViewFile.Items.Clear();
             if (Setting.fileList != null)
             {
                 foreach (FileListData item in Setting.fileList)
                 {
-                    listViewFile.Items.Add(item);
+                    listViewFile.Items.Add(new FileListData { FileName = item.FileName });
                 }
             }
             ListViewAutoFit(listViewFile);

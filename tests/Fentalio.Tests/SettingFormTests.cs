@@ -13,10 +13,21 @@ namespace Fentalio.Tests {
             return Find<ListView>(dialog, "listViewFile").Items.Cast<FileListData>().Select(i => i.FileName).ToArray();
         }
 
+        /// <summary>Opens 設定 again, reads its folder and pattern lists and closes it with CANCEL.</summary>
+        string[][] Reopen(MainForm main) {
+            string[][] lists = null;
+            this.WhenShown<SettingForm>(dialog => {
+                lists = new[] { Folders(dialog), Patterns(dialog) };
+                Click(dialog, "buttonCancel");
+            });
+            Click(main, "buttonSetting");
+            return lists;
+        }
+
         [Fact]
         public void OkSavesTheSettingsAndTheDialogOpensAgain() {
             string dir = this.Tree();
-            string[] folders = null, patterns = null;
+            string[][] lists = null;
 
             this.WithMainForm(main => {
                 this.WhenShown<SettingForm>(dialog => {
@@ -29,17 +40,11 @@ namespace Fentalio.Tests {
                 });
                 Click(main, "buttonSetting");
                 Assert.Contains("フォルダ\t\t：" + dir, Find<TextBox>(main, "textCondition").Text);
-
-                this.WhenShown<SettingForm>(dialog => {
-                    folders = Folders(dialog);
-                    patterns = Patterns(dialog);
-                    Click(dialog, "buttonCancel");
-                });
-                Click(main, "buttonSetting");
+                lists = this.Reopen(main);
             });
 
-            Assert.Equal(new[] { dir + " True False" }, folders);
-            Assert.Equal(new[] { "*.tmp" }, patterns);
+            Assert.Equal(new[] { dir + " True False" }, lists[0]);
+            Assert.Equal(new[] { "*.tmp" }, lists[1]);
             SettingCtrl saved = new SettingCtrl();
             saved.Load();
             Assert.Equal(dir, saved.folderList.Single().path);
@@ -51,7 +56,7 @@ namespace Fentalio.Tests {
         public void CancelKeepsTheSettingsAsSaved() {
             string dir = this.Tree();
             SaveSetting(new[] { Folder(dir, false, false) }, "*.txt");
-            string[] folders = null, patterns = null;
+            string[][] lists = null;
 
             this.WithMainForm(main => {
                 this.WhenShown<SettingForm>(dialog => {
@@ -64,17 +69,11 @@ namespace Fentalio.Tests {
                     Click(dialog, "buttonCancel");
                 });
                 Click(main, "buttonSetting");
-
-                this.WhenShown<SettingForm>(dialog => {
-                    folders = Folders(dialog);
-                    patterns = Patterns(dialog);
-                    Click(dialog, "buttonCancel");
-                });
-                Click(main, "buttonSetting");
+                lists = this.Reopen(main);
             });
 
-            Assert.Equal(new[] { dir + " False False" }, folders);
-            Assert.Equal(new[] { "*.txt" }, patterns);
+            Assert.Equal(new[] { dir + " False False" }, lists[0]);
+            Assert.Equal(new[] { "*.txt" }, lists[1]);
         }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Text;
@@ -101,26 +102,28 @@ namespace Fentalio {
             StringBuilder dispStr = new StringBuilder();
 
             // ファイル情報
-            dispStr.AppendLine("削除ファイル");
-            if (delList.IsExistDeleteList()) {
-                foreach (string path in delList.GetDeleteFileList()) {
-                    dispStr.AppendLine(path);
-                }
-            } else {
-                dispStr.AppendLine(NON_FILE_TEXT);
-            }
+            this.AppendList(dispStr, "削除ファイル", delList.IsExistDeleteList(), delList.GetDeleteFileList(), NON_FILE_TEXT);
             dispStr.AppendLine();
 
             // 空フォルダ情報
-            dispStr.AppendLine("削除フォルダ");
-            if (delList.IsExistFolderList()) {
-                foreach (string path in delList.GetDeleteFolderList()) {
+            this.AppendList(dispStr, "削除フォルダ", delList.IsExistFolderList(), delList.GetDeleteFolderList(), NON_FOLDER_TEXT);
+            this.textList.Text = dispStr.ToString();
+        }
+
+        //==============================================================================
+        /// <summary>
+        /// 見出しとパスの一覧、一覧が空なら空のときの文言を追加する
+        /// </summary>
+        //==============================================================================
+        private void AppendList(StringBuilder dispStr, string title, bool isExist, List<string> pathList, string nonText) {
+            dispStr.AppendLine(title);
+            if (isExist) {
+                foreach (string path in pathList) {
                     dispStr.AppendLine(path);
                 }
             } else {
-                dispStr.AppendLine(NON_FOLDER_TEXT);
+                dispStr.AppendLine(nonText);
             }
-            this.textList.Text = dispStr.ToString();
         }
 
         //==============================================================================

@@ -23,6 +23,8 @@ namespace Fentalio {
         private Button buttonConfirm;
         private Button buttonSetting;
         private SettingForm mSettingForm;
+        // 削除できなかったファイル・フォルダがあったか
+        private bool mDeleteError;
 
         public MainForm() {
             InitializeComponent();
@@ -261,6 +263,10 @@ namespace Fentalio {
 
             // 削除用リストを取得
             foreach (FolderListData folderData in folderList) {
+                // 存在しないフォルダ（空フォルダ削除で消えたものなど）は対象外
+                if (!Directory.Exists(folderData.path)) {
+                    continue;
+                }
                 foreach (FileListData fileData in fileList) {
                     // Every pattern is run against the same folder. A file that matches several
                     // patterns is queued once, because Add refuses duplicates.
@@ -299,12 +305,16 @@ namespace Fentalio {
 
             // サブフォルダ対象ならサブフォルダ検索
             if (findSubfolder) {
-                // Recursion goes through every subfolder with no depth limit. A missing or
-                // inaccessible folder throws, and the error is not caught here.
+                // Recursion goes through every subfolder with no depth limit. A subfolder without
+                // access rights is skipped.
                 string[] subfolderList = Directory.GetDirectories(folder);
                 foreach (string subfolder in subfolderList) {
-                    // 再起呼び出し
-                    this.GetAllFiles(subfolder, serchPattern, findSubfolder, ref delList);
+                    try {
+                        // 再起呼び出し
+                        this.GetAllFiles(subfolder, serchPattern, findSubfolder, ref delList);
+                    } catch (UnauthorizedAccessException) {
+                        // アクセス権のないサブフォルダは対象外
+                    }
                 }
             }
         }
@@ -367,20 +377,26 @@ namespace Fentalio {
             // 空フォルダを探す
             foreach (FolderListData folderData in folderList) {
                 // 空フォルダ削除指定されているかチェック
-                if (folderData.nonfile) {
-                    this.DeleteNonFileDirectory(folderData.path);
+                if (folderData.nonfile && Directory.Exists(folderData.path)) {
+                    this.DeleteNonFileDirectory(folderData.path, folderData.subfolder);
                 }
             }
         }
 
-        private void DeleteNonFileDirectory(string path) {
-            // サブフォルダ検索
-            string[] subList = Directory.GetDirectories(path);
-            foreach(string subPath in subList) {
-                // Children are handled first, so a folder whose subfolders were all just removed
-                // can become empty and be removed too. For example, A\B\C with no files removes C,
-                // then B, then A.
-                this.DeleteNonFileDirectory(subPath);
+        private void DeleteNonFileDirectory(string path, bool findSubFolder) {
+            // サブフォルダ対象ならサブフォルダ検索
+            if (findSubFolder) {
+                string[] subList = Directory.GetDirectories(path);
+                foreach(string subPath in subList) {
+                    // Children are handled first, so a folder whose subfolders were all just removed
+                    // can become empty and be removed too. For example, A\B\C with no files removes C,
+                    // then B, then A.
+                    try {
+                        this.DeleteNonFileDirectory(subPath, findSubFolder);
+                    } catch (UnauthorizedAccessException) {
+                        // アクセス権のないサブフォルダは残す
+                    }
+                }
             }
 
             // ファイル検索
@@ -392,7 +408,14 @@ namespace Fentalio {
             // サブフォルダもファイルも該当しないなら削除する
             if (files.Count() == 0 && findsubList.Count() == 0) {
                 // フォルダ削除
-                Directory.Delete(path);
+                try {
+                    Directory.Delete(path);
+                } catch (IOException) {
+                    // 使用中などで削除できないフォルダは残す
+                    this.mDeleteError = true;
+                } catch (UnauthorizedAccessException) {
+                    this.mDeleteError = true;
+                }
             }
         }
 
@@ -437,10 +460,17 @@ namespace Fentalio {
             this.toolStripProgressBarDelete.Step = 1;
 
             // ファイル削除
+            this.mDeleteError = false;
             foreach (string path in delFileList) {
-                // A file that is locked or already removed throws here. The error ends the loop,
-                // and the remaining files and the empty-folder pass are skipped.
-                File.Delete(path);
+                // A file that is locked or read-only is left in place, and the loop goes on with
+                // the remaining files and the empty-folder pass.
+                try {
+                    File.Delete(path);
+                } catch (IOException) {
+                    this.mDeleteError = true;
+                } catch (UnauthorizedAccessException) {
+                    this.mDeleteError = true;
+                }
                 this.toolStripProgressBarDelete.PerformStep();
             }
             // 空フォルダ削除
@@ -450,7 +480,7 @@ namespace Fentalio {
             this.toolStripProgressBarDelete.Visible = false;
 
             // 削除完了メッセージ表示
-            this.toolStripStatusLabelDelete.Text = "削除が完了しました";
+            this.toolStripStatusLabelDelete.Text = this.mDeleteError ? "削除できないものがありました" : "削除が完了しました";
 
             // Paints the completion text before the thread blocks.
             Application.DoEvents();

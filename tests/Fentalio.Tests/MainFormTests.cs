@@ -1,3 +1,4 @@
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -34,21 +35,56 @@ namespace Fentalio.Tests {
         public void DeleteRemovesMatchingFilesAtEveryDepthAndFoldersLeftEmpty() {
             string root = this.Tree("a.txt", "keep.dat", "sub/b.txt", "sub/deep/c.txt", "sub/deep/keep.log",
                                     "only/d.txt", "empty/nested/");
-            SaveSetting(new[] { Folder(root, true, true) }, "*.txt");
+            string flat = this.Tree("x.txt", "empty/nested/");
+            SaveSetting(new[] { Folder(root, true, true), Folder(flat, false, true) }, "*.txt");
 
             this.WithMainForm(main => {
                 Click(main, "buttonDelete");
 
                 StatusStrip status = Find<StatusStrip>(main, "statusStripMain");
                 ToolStripProgressBar progress = (ToolStripProgressBar)status.Items["toolStripProgressBarDelete"];
-                Assert.Equal(4, progress.Maximum);
-                Assert.Equal(4, progress.Value);
+                Assert.Equal(5, progress.Maximum);
+                Assert.Equal(5, progress.Value);
                 Assert.Equal("削除が完了しました", status.Items["toolStripStatusLabelDelete"].Text);
             });
 
             string[] left = Directory.GetFileSystemEntries(root, "*", SearchOption.AllDirectories)
                 .Select(p => p.Substring(root.Length + 1)).OrderBy(p => p).ToArray();
             Assert.Equal(new[] { "keep.dat", "sub", "sub/deep", "sub/deep/keep.log" }, left);
+            // Without subfolders, only the configured folder itself is checked for emptiness.
+            Assert.Equal(new[] { Path.Combine(flat, "empty") }, Directory.GetFileSystemEntries(flat));
+            Assert.True(Directory.Exists(Path.Combine(flat, "empty", "nested")));
+        }
+
+        [Fact]
+        public void DeleteGoesOnPastAFileItCannotDeleteAndAFolderAlreadyGone() {
+            string root = this.Tree("a.txt", "b.txt", "c.txt");
+            string gone = this.Tree("d.txt");
+            string locked = Path.Combine(root, "b.txt");
+            SaveSetting(new[] { Folder(root, false, true), Folder(gone, false, true) }, "*.txt");
+            // Immutable, so that even root cannot delete it.
+            Chattr("+i", locked);
+            try {
+                this.WithMainForm(main => {
+                    Click(main, "buttonDelete");
+                    StatusStrip status = Find<StatusStrip>(main, "statusStripMain");
+                    Assert.Equal("削除できないものがありました", status.Items["toolStripStatusLabelDelete"].Text);
+                    Assert.False(Directory.Exists(gone));
+
+                    // The folder that the first pass removed is passed over now.
+                    Click(main, "buttonDelete");
+                });
+            } finally {
+                Chattr("-i", locked);
+            }
+            Assert.Equal(new[] { locked }, Directory.GetFiles(root));
+        }
+
+        static void Chattr(string flag, string path) {
+            using (Process chattr = Process.Start("chattr", flag + " " + path)) {
+                chattr.WaitForExit();
+                Assert.Equal(0, chattr.ExitCode);
+            }
         }
 
         [Fact]

@@ -107,16 +107,18 @@ namespace Fentalio
         /// </summary>
         private void buttonFolder_Click(object sender, EventArgs e)
         {
-            System.Windows.Forms.FolderBrowserDialog dlg = new System.Windows.Forms.FolderBrowserDialog();
-            dlg.ShowNewFolderButton = false;
-            dlg.Description = "削除対象となるフォルダを選択してください";
-
-            System.Windows.Forms.DialogResult result = dlg.ShowDialog();
-
-            if (result == System.Windows.Forms.DialogResult.OK)
+            using (System.Windows.Forms.FolderBrowserDialog dlg = new System.Windows.Forms.FolderBrowserDialog())
             {
-                // A cancelled dialog leaves the typed path unchanged.
-                textFolder.Text = dlg.SelectedPath;
+                dlg.ShowNewFolderButton = false;
+                dlg.Description = "削除対象となるフォルダを選択してください";
+
+                System.Windows.Forms.DialogResult result = dlg.ShowDialog();
+
+                if (result == System.Windows.Forms.DialogResult.OK)
+                {
+                    // A cancelled dialog leaves the typed path unchanged.
+                    textFolder.Text = dlg.SelectedPath;
+                }
             }
         }
 
@@ -143,24 +145,23 @@ namespace Fentalio
         /// </summary>
         private void buttonFolderSave_Click(object sender, EventArgs e)
         {
+            //重複チェック（上書きのときは選択中の行を除く）
+            foreach (FolderListData item in listViewFolder.Items)
+            {
+                // The duplicate check is an exact, case-sensitive ordinal-free string
+                // comparison, so "C:\a" and "c:\a" both get in. An empty path is not rejected.
+                if (!item.Selected && item.path.CompareTo(textFolder.Text) ==0)
+                {
+                    MessageBox.Show("同じフォルダが登録されています。", "登録エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    return;
+                }
+            }
+
             // With nothing selected Save adds a new entry; with a row selected it edits that row
             // in place.
             if (listViewFolder.SelectedItems.Count == 0)
             {
                 //新規追加
-
-                //重複チェック
-                foreach (FolderListData item in listViewFolder.Items)
-                {
-                    // The duplicate check is an exact, case-sensitive ordinal-free string
-                    // comparison, so "C:\a" and "c:\a" both get in. An empty path is not rejected.
-                    if (item.path.CompareTo(textFolder.Text) ==0)
-                    {
-                        MessageBox.Show("同じフォルダが登録されています。", "登録エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                        return;
-                    }
-                }
-
                 FolderListData listItem = new FolderListData();
                 listItem.path = textFolder.Text;
                 listItem.subfolder = checkBoxSubFolder.Checked;
@@ -171,8 +172,6 @@ namespace Fentalio
             {
                 //上書き
                 FolderListData listItem = (FolderListData)listViewFolder.SelectedItems[0];
-                // The overwrite path skips the duplicate check, so editing a row can give two rows
-                // the same path.
                 listItem.path = textFolder.Text;
                 listItem.subfolder = checkBoxSubFolder.Checked;
                 listItem.nonfile = checkBoxFolderNoData.Checked;

@@ -80,53 +80,59 @@ namespace Fentalio
             // Written as EUC-JP; the declaration in the header lets the reader pick up the same
             // encoding.
             System.Xml.XmlTextWriter xtw = new System.Xml.XmlTextWriter(fs, System.Text.Encoding.GetEncoding("EUC-JP"));
-            xtw.Formatting = System.Xml.Formatting.Indented;
-
-            //ドキュメントの初期化とルート要素の開始タグを書き出し
-            xtw.WriteStartDocument();
-            xtw.WriteStartElement(XML_ELEMENT_SETTING);
-
-            //フォルダ情報
-            foreach (FolderListData item in folderList)
+            try
             {
-                xtw.WriteStartElement(XML_ELEMENT_FOLDER);
+                xtw.Formatting = System.Xml.Formatting.Indented;
 
-                //名前情報
-                xtw.WriteStartElement(XML_ELEMENT_NAME);
-                xtw.WriteString(item.path);
-                xtw.WriteEndElement();
+                //ドキュメントの初期化とルート要素の開始タグを書き出し
+                xtw.WriteStartDocument();
+                xtw.WriteStartElement(XML_ELEMENT_SETTING);
 
-                //サブフォルダも検索するか？
-                xtw.WriteStartElement(XML_ELEMENT_SUBFOLDER);
-                // bool.ToString writes "True" or "False", which bool.Parse in Load reads back.
-                xtw.WriteString(item.subfolder.ToString());
-                xtw.WriteEndElement();
+                //フォルダ情報
+                foreach (FolderListData item in folderList)
+                {
+                    xtw.WriteStartElement(XML_ELEMENT_FOLDER);
 
-                //対象ファイルがないフォルダも削除する場合
-                xtw.WriteStartElement(XML_ELEMENT_NONFILE);
-                xtw.WriteString(item.nonfile.ToString());
-                xtw.WriteEndElement();
+                    //名前情報
+                    xtw.WriteStartElement(XML_ELEMENT_NAME);
+                    xtw.WriteString(item.path);
+                    xtw.WriteEndElement();
 
+                    //サブフォルダも検索するか？
+                    xtw.WriteStartElement(XML_ELEMENT_SUBFOLDER);
+                    // bool.ToString writes "True" or "False", which bool.Parse in Load reads back.
+                    xtw.WriteString(item.subfolder.ToString());
+                    xtw.WriteEndElement();
+
+                    //対象ファイルがないフォルダも削除する場合
+                    xtw.WriteStartElement(XML_ELEMENT_NONFILE);
+                    xtw.WriteString(item.nonfile.ToString());
+                    xtw.WriteEndElement();
+
+                    xtw.WriteEndElement();
+                }
+
+                //削除対象情報
+                foreach (FileListData item in fileList)
+                {
+                    xtw.WriteStartElement(XML_ELEMENT_FILE);
+
+                    //値情報
+                    xtw.WriteStartElement(XML_ELEMENT_VALUE);
+                    xtw.WriteString(item.FileName);
+                    xtw.WriteEndElement();
+
+                    xtw.WriteEndElement();
+                }
+
+                //ルート要素の終了タグを書き出し、ドキュメントをクローズする
                 xtw.WriteEndElement();
             }
-
-            //削除対象情報
-            foreach (FileListData item in fileList)
+            finally
             {
-                xtw.WriteStartElement(XML_ELEMENT_FILE);
-
-                //値情報
-                xtw.WriteStartElement(XML_ELEMENT_VALUE);
-                xtw.WriteString(item.FileName);
-                xtw.WriteEndElement();
-
-                xtw.WriteEndElement();
+                xtw.Close();
+                fs.Close();
             }
-
-            //ルート要素の終了タグを書き出し、ドキュメントをクローズする
-            xtw.WriteEndElement();
-            xtw.Close();
-            fs.Close();
 
         }
 
@@ -153,74 +159,80 @@ namespace Fentalio
                 // A null resolver stops the reader from fetching external entities or DTDs.
                 xtr.XmlResolver = null;
 
-                //ドキュメントを先頭から読み込む
-                while (xtr.Read())
+                try
                 {
-
-                    //要素の始まりなら要素名に応じて値を取得する
-                    if (xtr.NodeType == System.Xml.XmlNodeType.Element)
+                    //ドキュメントを先頭から読み込む
+                    while (xtr.Read())
                     {
-                        //：Folder
-                        if (xtr.LocalName.Equals(XML_ELEMENT_FOLDER))
+
+                        //要素の始まりなら要素名に応じて値を取得する
+                        if (xtr.NodeType == System.Xml.XmlNodeType.Element)
                         {
-                            folderNow = new FolderListData();
+                            //：Folder
+                            if (xtr.LocalName.Equals(XML_ELEMENT_FOLDER))
+                            {
+                                folderNow = new FolderListData();
+                            }
+
+                            //：Name
+                            if (xtr.LocalName.Equals(XML_ELEMENT_NAME))
+                            {
+                                folderNow.path = xtr.ReadString();
+                            }
+
+                            //：Subfolder
+                            if (xtr.LocalName.Equals(XML_ELEMENT_SUBFOLDER))
+                            {
+                                // bool.Parse accepts only "True" or "False" in any case, with
+                                // surrounding spaces; anything else throws a FormatException.
+                                folderNow.subfolder = bool.Parse(xtr.ReadString());
+                            }
+
+                            //：Nonfile
+                            if (xtr.LocalName.Equals(XML_ELEMENT_NONFILE))
+                            {
+                                folderNow.nonfile = bool.Parse(xtr.ReadString());
+                            }
+
+                            // ：Pattern
+                            if (xtr.LocalName.Equals(XML_ELEMENT_FILE))
+                            {
+                                fileNow = new FileListData();
+                            }
+
+                            // ：Value
+                            if (xtr.LocalName.Equals(XML_ELEMENT_VALUE))
+                            {
+                                fileNow.FileName = xtr.ReadString();
+                            }
+
+
                         }
 
-                        //：Name
-                        if (xtr.LocalName.Equals(XML_ELEMENT_NAME))
+                        // A record is only added when its end tag is read, so all child values are set
+                        // by then.
+                        if (xtr.NodeType == System.Xml.XmlNodeType.EndElement)
                         {
-                            folderNow.path = xtr.ReadString();
-                        }
+                            // ：Folder
+                            if (xtr.LocalName.Equals(XML_ELEMENT_FOLDER))
+                            {
+                                folderList.Add(folderNow);
+                            }
 
-                        //：Subfolder
-                        if (xtr.LocalName.Equals(XML_ELEMENT_SUBFOLDER))
-                        {
-                            // bool.Parse accepts only "True" or "False" in any case, with
-                            // surrounding spaces; anything else throws a FormatException.
-                            folderNow.subfolder = bool.Parse(xtr.ReadString());
+                            // ：Pattern
+                            if (xtr.LocalName.Equals(XML_ELEMENT_FILE))
+                            {
+                                fileList.Add(fileNow);
+                            }
                         }
-
-                        //：Nonfile
-                        if (xtr.LocalName.Equals(XML_ELEMENT_NONFILE))
-                        {
-                            folderNow.nonfile = bool.Parse(xtr.ReadString());
-                        }
-
-                        // ：Pattern
-                        if (xtr.LocalName.Equals(XML_ELEMENT_FILE))
-                        {
-                            fileNow = new FileListData();
-                        }
-
-                        // ：Value
-                        if (xtr.LocalName.Equals(XML_ELEMENT_VALUE))
-                        {
-                            fileNow.FileName = xtr.ReadString();
-                        }
-
 
                     }
-
-                    // A record is only added when its end tag is read, so all child values are set
-                    // by then.
-                    if (xtr.NodeType == System.Xml.XmlNodeType.EndElement)
-                    {
-                        // ：Folder
-                        if (xtr.LocalName.Equals(XML_ELEMENT_FOLDER))
-                        {
-                            folderList.Add(folderNow);
-                        }
-
-                        // ：Pattern
-                        if (xtr.LocalName.Equals(XML_ELEMENT_FILE))
-                        {
-                            fileList.Add(fileNow);
-                        }
-                    }
-
                 }
-                xtr.Close();
-                fs.Close();
+                finally
+                {
+                    xtr.Close();
+                    fs.Close();
+                }
             }
         }
 
